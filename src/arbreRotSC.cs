@@ -1,0 +1,22 @@
+using UnityEngine;
+[System.Serializable]
+public class arbreRotSC : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	// Each tree gets a uniform scale from 0.8 to 1.2 and a whole-degree Y turn from 0 to 359, so
+	// copies look different.
+	float mu = Random.Range (0.8f, 1.2f);
+	int pez = Random.Range(0, 360); 
+	Vector3 rot = transform.eulerAngles;
+	rot.y = pez; 
+	transform.eulerAngles = rot;
+	transform.localScale = new Vector3(mu, mu, mu);
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
