@@ -31,7 +31,6 @@ for ( var i = 0; i < towers.Length; i++ ){
 	dist[i] = Vector3.Distance(units[i].transform.position,transform.position);
 	if(units[i] && dist[i] < distance && units[i].GetComponent<towerSC>().hp < units[i].GetComponent<towerSC>().hpMAX) {
 		damaged.Add(units[i]);
-		// Sorter reads unitSC, not towerSC, so sorted targets must carry unitSC.
 		damaged.Sort((A, B) => (int) Sorter(A, B));
 	}
 	for ( var s = 0; s < damaged.Count; s++ ){
@@ -47,7 +46,7 @@ yield return new WaitForSeconds(1);
 
 public float Sorter(GameObject A, GameObject B) {
 	
-	return (A.GetComponent<unitSC>().hpmax/A.GetComponent<unitSC>().hp).CompareTo(B.GetComponent<unitSC>().hpmax/B.GetComponent<unitSC>().hp);	
+	return (A.GetComponent<towerSC>().hpMAX/A.GetComponent<towerSC>().hp).CompareTo(B.GetComponent<towerSC>().hpMAX/B.GetComponent<towerSC>().hp);	
 
 }
 

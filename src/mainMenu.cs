@@ -33,12 +33,12 @@ public class mainMenu : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		// firstLaunch is set to 0 again, so this branch runs on every launch and the else branch
-		// never does.
+		// Only the first launch stores the default volume and shadows; later launches keep the saved
+		// options.
 		if (PlayerPrefs.GetInt ("firstLaunch") == 0) {
 			PlayerPrefs.SetFloat ("soundVolum", 5);
 			PlayerPrefs.SetFloat ("shadowQuality", 0);
-			PlayerPrefs.SetInt ("firstLaunch", 0);
+			PlayerPrefs.SetInt ("firstLaunch", 1);
 		}
 		else {
 			AudioListener.volume = PlayerPrefs.GetFloat ("soundVolum") / 10;

@@ -138,7 +138,7 @@ public class unitSC : MonoBehaviour
         // The missile is set up once and unparented so it does not move with the turret between
         // shots.
         if (missil) {
-            ((missilMobs) missil.GetComponent(typeof(missilMobs))).dmg = (float)attackDmg;
+            ((missilMobs) missil.GetComponent(typeof(missilMobs))).dmg = attackDmg;
             ((missilMobs) missil.GetComponent(typeof(missilMobs))).speed = speedMissil;
             missil.transform.parent = null;
         }
