@@ -1,0 +1,54 @@
+// Drives the example as a player does: typed commands, and clicks on what the screen shows.
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+static class Player
+{
+	// A new start; fresh drops the saved preferences first.
+	public static Game Start (bool fresh = true)
+	{
+		if (fresh) File.Delete ("PlayerPrefs.txt");
+		return new Game ();
+	}
+
+	public static string Do (this Game game, params string[] commands)
+	{
+		foreach (var c in commands) game.Run (c);
+		return game.Screen ();
+	}
+
+	public static GUI.Control Control (string text) => GUI.controls.Last (c => c.text == text);
+
+	// The click on a control, then one frame so the screen shows what it did.
+	public static string Click (this Game game, string text) => game.Do (Press (text), "wait 0.02");
+	public static string Press (string text)
+	{
+		var r = Control (text).rect;
+		return $"click {r.x + r.width / 2} {r.y + r.height / 2}";
+	}
+
+	// Where a world point is on screen, from the top-left.
+	public static string At (Vector3 world)
+	{
+		var p = Camera.main.WorldToScreenPoint (world);
+		return $"{p.x} {Screen.height - p.y}";
+	}
+
+	public static string ClickAt (this Game game, Vector3 world) => game.Do ("click " + At (world));
+
+	// Opens the build panel and drags tower i (gun, missile, laser, heal) onto a world point.
+	public static string Build (this Game game, int tower, Vector3 world)
+	{
+		if (!GUI.controls.Any (c => c.kind == "RepeatButton")) game.Do ("click 128 976", "wait 1");
+		var r = GUI.controls.Where (c => c.kind == "RepeatButton").ElementAt (tower).rect;
+		return game.Do ($"drag {r.x + r.width / 2} {r.y + r.height / 2} " + At (world));
+	}
+
+	public static T Find<T> (string tag) where T : Component => GameObject.FindGameObjectWithTag (tag).GetComponent<T> ();
+	public static T[] All<T> (string tag) where T : Component => GameObject.FindGameObjectsWithTag (tag).Select (o => o.GetComponent<T> ()).ToArray ();
+}
