@@ -46,7 +46,7 @@ namespace Example
 			case "send": GameObject.Find (words[1])?.SendMessage (words[2]); Frames (1); break;
 			case "load":
 				if (int.TryParse (words[1], out int index)) Application.LoadLevel (index); else Application.LoadLevel (words[1]);
-				Frames (1);
+				Frames (2);
 				break;
 			case "objects": listing = Objects (words.Length > 1 ? words[1] : null); break;
 			case "quit": return false;

@@ -20,6 +20,7 @@ namespace UnityEngine
 		public Color GetColor (string property) => colors.TryGetValue (property, out var c) ? c : Color.white;
 		public void SetColor (string property, Color color) => colors[property] = color;
 		public void SetTexture (string property, Texture texture) => textures[property] = texture;
+		public Texture GetTexture (string property) => textures.TryGetValue (property, out var t) ? t : null;
 		internal Material Copy () => new Material {
 			name = name, colors = new Dictionary<string, Color> (colors), textures = new Dictionary<string, Texture> (textures),
 			mainTextureScale = mainTextureScale, mainTextureOffset = mainTextureOffset };
