@@ -68,7 +68,7 @@ namespace Example
 			var hpBar = Obj ("hpBar", prefabs);
 			With<Renderer> (hpBar);
 			With<hpUnits> (hpBar);
-			var plain = Unit (prefabs, "tank", hpBar, 100, 10, 2.5f);
+			var plain = Unit (prefabs, "tank", hpBar, 100, 5, 2.5f);
 			plain.armorType = "low";
 			spawn.unit = new[] { plain.gameObject, plain.gameObject, Gunner (prefabs, hpBar), Launcher (prefabs, hpBar), Flyer (prefabs, hpBar) }.Select (u => u.transform).ToArray ();
 			spawn.WaweCount = 5;
@@ -209,7 +209,7 @@ namespace Example
 
 		static GameObject GunTower (GameObject prefabs)
 		{
-			var tower = Tower (prefabs, "gunTower", 100, new[] { 100, 80, 120 }, new float[] { 30, 45, 60 }, new[] { 1, 0.8f, 0.6f }, new float[] { 5, 5.5f, 6 });
+			var tower = Tower (prefabs, "gunTower", 200, new[] { 100, 80, 120 }, new float[] { 30, 45, 60 }, new[] { 1, 0.8f, 0.6f }, new float[] { 5, 5.5f, 6 });
 			Turret (tower, 0);
 			tower.balls = Obj ("bullets", tower.guns[0].gameObject);
 			With<ParticleSystem> (tower.balls);
@@ -227,7 +227,7 @@ namespace Example
 
 		static GameObject MissileTower (GameObject prefabs)
 		{
-			var tower = Tower (prefabs, "missileTower", 120, new[] { 150, 100, 150 }, new float[] { 40, 60, 90 }, new[] { 2, 1.8f, 1.5f }, new float[] { 6, 7, 8 });
+			var tower = Tower (prefabs, "missileTower", 300, new[] { 150, 100, 150 }, new float[] { 40, 60, 90 }, new[] { 2, 1.8f, 1.5f }, new float[] { 6, 7, 8 });
 			Turret (tower, -0.3f, 0.3f);
 			tower.dmgType = "heavy";
 			tower.missilPool = new GameObject[2];
@@ -248,7 +248,7 @@ namespace Example
 
 		static GameObject LaserTower (GameObject prefabs)
 		{
-			var tower = Tower (prefabs, "laserTower", 90, new[] { 120, 90, 130 }, new float[] { 10, 15, 20 }, new[] { 1.5f, 1.2f, 1 }, new float[] { 5, 5.5f, 6 });
+			var tower = Tower (prefabs, "laserTower", 250, new[] { 120, 90, 130 }, new float[] { 10, 15, 20 }, new[] { 1.5f, 1.2f, 1 }, new float[] { 5, 5.5f, 6 });
 			Turret (tower, 0);
 			tower.dmgType = "energy";
 			tower.ralentisment = new[] { 0.3f, 0.4f, 0.5f };
@@ -265,7 +265,7 @@ namespace Example
 
 		static GameObject HealTower (GameObject prefabs)
 		{
-			var tower = Tower (prefabs, "healTower", 80, new[] { 100, 80, 120 }, new float[] { 10, 15, 20 }, new[] { 2, 1.5f, 1 }, new float[] { 5, 6, 7 });
+			var tower = Tower (prefabs, "healTower", 250, new[] { 100, 80, 120 }, new float[] { 10, 15, 20 }, new[] { 2, 1.5f, 1 }, new float[] { 5, 6, 7 });
 			tower.battleTower = false;
 			var root = tower.gameObject;
 			var heal = With<healTarget> (root);
@@ -303,7 +303,7 @@ namespace Example
 		{
 			var root = Obj (name, prefabs);
 			root.layer = UnitLayer;
-			Box (root, V (0, height, 0), V (0.8f, height < 1 ? 1 : 0.6f, 0.8f), tag: "unit");
+			Box (root, V (0, height, 0), V (0.8f, 1, 0.8f), tag: "unit");
 			With<NavMeshAgent> (root);
 			var unit = With<unitSC> (root);
 			With<AudioSource> (root).clip = Asset<AudioClip> ("unitShot");
@@ -362,7 +362,7 @@ namespace Example
 
 		static GameObject Gunner (GameObject prefabs, GameObject hpBar)
 		{
-			var unit = Shooter (prefabs, "gunner", hpBar, 120, 15, 2, 10, 1.5f);
+			var unit = Shooter (prefabs, "gunner", hpBar, 120, 10, 2, 5, 2);
 			With<particleRiggid> (unit.gunParticle).tags = new[] { "tower" };
 			With<AudioSource> (unit.gunParticle);
 			return unit.gameObject;
@@ -370,7 +370,7 @@ namespace Example
 
 		static GameObject Launcher (GameObject prefabs, GameObject hpBar)
 		{
-			var unit = Shooter (prefabs, "launcher", hpBar, 140, 20, 1.8f, 20, 3);
+			var unit = Shooter (prefabs, "launcher", hpBar, 140, 15, 1.8f, 20, 3);
 			unit.missil = Obj ("rocket", unit.gameObject, 0, 1, 0, false);
 			unit.missil.layer = IgnoreRaycast;
 			Box (unit.missil, V (0, 0, 0), V (0.3f, 0.3f, 0.6f), true);
@@ -383,7 +383,7 @@ namespace Example
 
 		static GameObject Flyer (GameObject prefabs, GameObject hpBar)
 		{
-			var unit = Shooter (prefabs, "flyer", hpBar, 80, 20, 3, 8, 1, 2);
+			var unit = Shooter (prefabs, "flyer", hpBar, 80, 15, 3, 8, 1, 2);
 			unit.typeMove = "air";
 			unit.laser = true;
 			unit.laserObj = Obj ("laser", unit.tower.gameObject, 0, -1, 2, false);

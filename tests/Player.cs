@@ -39,7 +39,7 @@ static class Player
 		return $"{p.x} {Screen.height - p.y}";
 	}
 
-	public static string ClickAt (this Game game, Vector3 world) => game.Do ("click " + At (world));
+	public static string ClickAt (this Game game, Vector3 world) => game.Do ("click " + At (world), "wait 0.1");
 
 	// Opens the build panel and drags tower i (gun, missile, laser, heal) onto a world point.
 	public static string Build (this Game game, int tower, Vector3 world)
@@ -47,6 +47,13 @@ static class Player
 		if (!GUI.controls.Any (c => c.kind == "RepeatButton")) game.Do ("click 128 976", "wait 1");
 		var r = GUI.controls.Where (c => c.kind == "RepeatButton").ElementAt (tower).rect;
 		return game.Do ($"drag {r.x + r.width / 2} {r.y + r.height / 2} " + At (world));
+	}
+
+	// Plays on a frame at a time until the condition holds, for at most the given seconds.
+	public static bool Until (this Game game, System.Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 50 && !condition (); i++) game.Run ("wait 0.02");
+		return condition ();
 	}
 
 	public static T Find<T> (string tag) where T : Component => GameObject.FindGameObjectWithTag (tag).GetComponent<T> ();
