@@ -82,9 +82,6 @@ public class CombatTests
 		Assert.All (dead.partiOfobjAfterDeath, d => Assert.False (d));
 	}
 
-	static string ClickObject (Example.Game game, string name) =>
-		game.Do ("click " + Player.At (GameObject.Find (name).transform.position), "wait 0.02");
-
 	[Fact]
 	public void ClickingATowerShowsItsInfoAndRange ()
 	{
@@ -107,15 +104,15 @@ public class CombatTests
 		var tower = Player.Find<towerSC> ("tower");
 		game.Do ("wait 3.5");
 		game.ClickAt (Center);
-		var screen = ClickObject (game, "buttonUpgrade");
+		var screen = game.ClickObject ("buttonUpgrade");
 		Assert.Contains ("Label 'Cash 120'", screen);
 		Assert.Contains ("Text 'Distance  5.5'", screen);
 		Assert.Equal (5.5f, tower.GetComponent<towerTarget> ().distance);
-		screen = ClickObject (game, "buttonUpgrade");
+		screen = game.ClickObject ("buttonUpgrade");
 		Assert.Contains ("Label 'Cash 0'", screen);
 		Assert.Contains ("Text 'max'", screen);
 		Assert.Equal (2, tower.lvl);
-		screen = ClickObject (game, "buttonSell");
+		screen = game.ClickObject ("buttonSell");
 		Assert.Contains ("Label 'Cash 180'", screen);
 		Assert.Contains ("Label '+180'", screen);
 		game.Do ("wait 4");
@@ -131,7 +128,7 @@ public class CombatTests
 		game.Build (1, new Vector3 (0, 0, 6));
 		game.Do ("wait 3.5");
 		game.ClickAt (Center);
-		Assert.Contains ("Label 'Cash 50'", ClickObject (game, "buttonUpgrade"));
+		Assert.Contains ("Label 'Cash 50'", game.ClickObject ("buttonUpgrade"));
 		Assert.Equal (0, Player.All<towerSC> ("tower")[0].lvl);
 	}
 
@@ -145,7 +142,7 @@ public class CombatTests
 		game.ClickAt (Center);
 		Assert.True (game.Until (() => Damaged (tower) && !GameObject.FindGameObjectWithTag ("unit"), 60));
 		float hp = tower.hp, cash = gameScript.gold;
-		ClickObject (game, "buttonRepair");
+		game.ClickObject ("buttonRepair");
 		game.Do ("wait 1");
 		// 2 hp a second for sellPrice / hpMAX x 0.5 x 2 gold.
 		Assert.InRange (tower.hp - hp, 1.6f, 2.1f);
@@ -159,10 +156,10 @@ public class CombatTests
 		var tower = Player.Find<towerSC> ("tower");
 		game.Do ("wait 3.5");
 		game.ClickAt (new Vector3 (-8, 0, 0));
-		ClickObject (game, "buttonUpgrade");
-		ClickObject (game, "buttonUpgrade");
+		game.ClickObject ("buttonUpgrade");
+		game.ClickObject ("buttonUpgrade");
 		Assert.True (game.Until (() => Damaged (tower), 60));
-		ClickObject (game, "buttonRepair");
+		game.ClickObject ("buttonRepair");
 		Assert.False (tower.repairF);
 		Assert.Equal (0, Player.Find<gameSC> ("game").gold);
 	}

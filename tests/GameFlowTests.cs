@@ -35,7 +35,7 @@ public class GameFlowTests
 		game.Build (0, Center);
 		game.Do ("wait 3.5");
 		game.ClickAt (Center);
-		for (int i = 0; i < 2; i++) game.Do ("click " + Player.At (GameObject.Find ("buttonUpgrade").transform.position));
+		for (int i = 0; i < 2; i++) game.ClickObject ("buttonUpgrade");
 		Assert.True (game.Until (() => Player.Find<endGameSC> ("game").endGame, 150));
 		return game.Do ("wait 0.1");
 	}

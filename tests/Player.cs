@@ -41,6 +41,9 @@ static class Player
 
 	public static string ClickAt (this Game game, Vector3 world) => game.Do ("click " + At (world), "wait 0.1");
 
+	// Clicks a named object where it is on screen, then one frame.
+	public static string ClickObject (this Game game, string name) => game.Do ("click " + At (GameObject.Find (name).transform.position), "wait 0.02");
+
 	// Opens the build panel and drags tower i (gun, missile, laser, heal) onto a world point.
 	public static string Build (this Game game, int tower, Vector3 world)
 	{
