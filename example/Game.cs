@@ -45,7 +45,10 @@ namespace Example
 			case "touch": Touch (Number (words[1]), Number (words[2]), Number (words[3]), Number (words[4])); break;
 			case "send": GameObject.Find (words[1])?.SendMessage (words[2]); Frames (1); break;
 			case "load":
-				if (int.TryParse (words[1], out int index)) Application.LoadLevel (index); else Application.LoadLevel (words[1]);
+				// Only the scenes that are not levels: a level starts from level select.
+				var scene = int.TryParse (words[1], out int index) && index >= 0 && index < Engine.scenes.Count ? Engine.scenes[index].Key : words[1];
+				if (scene != "mainMenu" && scene != "units") { listing = "load opens mainMenu and units only: levels start from level select (send menu MenuPlay)\n"; break; }
+				Application.LoadLevel (scene);
 				Frames (2);
 				break;
 			case "objects": listing = Objects (words.Length > 1 ? words[1] : null); break;

@@ -10,7 +10,7 @@ public class CombatTests
 	static Example.Game WithTower (int kind, Vector3 at)
 	{
 		var game = Player.Start ();
-		game.Do ("load lvl2");
+		game.Play (2);
 		game.Build (kind, at);
 		return game;
 	}
@@ -59,7 +59,8 @@ public class CombatTests
 	public void ArmourOfTheSameTypeTakesDamageInFull ()
 	{
 		var game = Player.Start ();
-		game.Do ("load lvl2", "wait 5.1");
+		game.Play (2);
+		game.Do ("wait 5.1");
 		var unit = Player.Find<unitSC> ("unit");
 		unit.dmgCalcul (30, "low");
 		Assert.Equal (70, unit.hp);

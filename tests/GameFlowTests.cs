@@ -11,7 +11,8 @@ public class GameFlowTests
 	public void PauseFreezesPlayUntilResumeAndOffersRestartAndMenu ()
 	{
 		var game = Player.Start ();
-		game.Do ("load lvl2", "wait 1");
+		game.Play (2);
+		game.Do ("wait 1");
 		var paused = game.Click ("pause");
 		foreach (var button in new[] { "'main menu'", "'restart'", "'resume'" }) Assert.Contains ("Button " + button, paused);
 		Assert.Contains ("wave 1/5 next in 4", game.Do ("wait 2"));
@@ -29,9 +30,9 @@ public class GameFlowTests
 		Assert.StartsWith ("== mainMenu", game.Do ("wait 0.1"));
 	}
 
-	static string Win (Example.Game game, string level)
+	static string Win (Example.Game game, int level)
 	{
-		game.Do ("load " + level);
+		game.Play (level);
 		game.Build (0, Center);
 		game.Do ("wait 3.5");
 		game.ClickAt (Center);
@@ -44,7 +45,9 @@ public class GameFlowTests
 	public void WinningUnlocksTheLevelAndNextLoadsTheFollowingOne ()
 	{
 		var game = Player.Start ();
-		var screen = Win (game, "lvl5");
+		PlayerPrefs.SetInt ("fullversion", 1);
+		Win (game, 4);
+		var screen = Win (game, 5);
 		Assert.Contains ("Texture 'win'", screen);
 		Assert.Equal (5, PlayerPrefs.GetInt ("lvlDeblock"));
 		game.Do (Player.Press ("next"));
@@ -53,7 +56,7 @@ public class GameFlowTests
 		for (int i = 0; i < 5; i++) game.Click (">");
 		Assert.DoesNotContain ("'Lock'", game.Screen ());
 		Assert.Contains ("'Lock'", game.Click (">"));
-		Win (game, "lvl2");
+		Win (game, 2);
 		Assert.Equal (5, PlayerPrefs.GetInt ("lvlDeblock"));
 	}
 
@@ -61,7 +64,7 @@ public class GameFlowTests
 	public void LosingEveryLifeEndsInDefeat ()
 	{
 		var game = Player.Start ();
-		game.Do ("load lvl2");
+		game.Play (2);
 		Assert.True (game.Until (() => Player.Find<endGameSC> ("game").endGame, 150));
 		var screen = game.Do ("wait 0.1");
 		Assert.Contains ("Label 'Life 0'", screen);
@@ -76,7 +79,8 @@ public class GameFlowTests
 	public void TutorialWaitsBehindItsHelpAndComesBackAtEachMoment ()
 	{
 		var game = Player.Start ();
-		var screen = game.Do ("load lvl1", "wait 1");
+		game.Play (1);
+		var screen = game.Do ("wait 1");
 		Assert.Contains ("Stop the units", screen);
 		Assert.Contains ("wave 1/5 next in 5", screen);
 		Assert.Contains ("costs a life", game.Click ("[next]"));
@@ -115,7 +119,7 @@ public class GameFlowTests
 	public void TreesGetASizeAndTurnAndTheGunSpins ()
 	{
 		var game = Player.Start ();
-		game.Do ("load lvl2");
+		game.Play (2);
 		foreach (var tree in Object.FindObjectsOfType (typeof (arbreRotSC)).Cast<arbreRotSC> ()) {
 			Assert.InRange (tree.transform.localScale.x, 0.8f, 1.2f);
 			Assert.Equal (tree.transform.localScale.x, tree.transform.localScale.z);

@@ -65,6 +65,7 @@ public class MenuTests
 		Assert.Contains ("Box 'Lock'", screen);
 		game.Click ("play");
 		Assert.StartsWith ("== mainMenu", game.Do ("wait 0.1"));
+		Assert.StartsWith ("== mainMenu", game.Do ("load lvl5", "load 5", "wait 0.1"));
 	}
 
 	[Fact]

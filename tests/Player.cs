@@ -32,6 +32,15 @@ static class Player
 		return $"click {r.x + r.width / 2} {r.y + r.height / 2}";
 	}
 
+	// Starts level n as a player does: level select, `>` to it, play, then the loading screen and
+	// the level's first frame.
+	public static string Play (this Game game, int level)
+	{
+		game.Do ("load mainMenu", "send menu MenuPlay");
+		for (int i = 1; i < level; i++) game.Click (">");
+		return game.Do (Press ("play"), "wait 0.04");
+	}
+
 	// Where a world point is on screen, from the top-left.
 	public static string At (Vector3 world)
 	{
