@@ -31,7 +31,7 @@ void OnGUI()
 	GUI.color = new Color(colorT.r,colorT.g,colorT.b,1-(GetHitEffect-50)/7);
 GUI.skin = PointSkin;
 GUI.skin.label.fontSize = (int)((Screen.width + Screen.height) * fontS);
-	GUI.Label( new Rect(ScreenPos.x - 10, Screen.height*0.903f - ScreenPos.y + targY, 77,60) , pt + Point);
+	GUI.Label( new Rect(ScreenPos.x - 10, Screen.height*0.903f - ScreenPos.y + targY, 77,60) , pt + Point.ToString ("G7"));
 	
 }
 void Update () 

@@ -131,6 +131,7 @@ public class CombatTests
 		game.ClickAt (Center);
 		Assert.Contains ("Label 'Cash 50'", game.ClickObject ("buttonUpgrade"));
 		Assert.Equal (0, Player.All<towerSC> ("tower")[0].lvl);
+		Assert.Contains ("Label '+60'", game.ClickObject ("buttonSell"));
 	}
 
 	[Fact]
