@@ -211,6 +211,7 @@ namespace Example
 		{
 			var tower = Tower (prefabs, "gunTower", 200, new[] { 100, 80, 120 }, new float[] { 30, 45, 60 }, new[] { 1, 0.8f, 0.6f }, new float[] { 5, 5.5f, 6 });
 			Turret (tower, 0);
+			tower.missilParticle = With<ParticleSystem> (Obj ("hitFx", tower.gameObject)).transform;
 			tower.balls = Obj ("bullets", tower.guns[0].gameObject);
 			With<ParticleSystem> (tower.balls);
 			var line = Obj ("attackLine", tower.gameObject, active: false);
@@ -231,6 +232,7 @@ namespace Example
 			Turret (tower, -0.3f, 0.3f);
 			tower.dmgType = "heavy";
 			tower.missilPool = new GameObject[2];
+			tower.missilAutoGuid = true;
 			var missile = Obj ("missile", prefabs, active: false);
 			missile.layer = IgnoreRaycast;
 			Box (missile, V (0, 0, 0), V (0.3f, 0.3f, 0.6f), true);
@@ -239,6 +241,7 @@ namespace Example
 			flight.tournSpeed = 720;
 			flight.lifeM = 3;
 			flight.activeTimeStart = 0.5f;
+			flight.autoGuide = true;
 			flight.rotatAngl = Obj ("aim", missile).transform;
 			flight.particles = Obj ("blast", prefabs);
 			With<ParticleSystem> (flight.particles);
@@ -317,15 +320,19 @@ namespace Example
 			unit.imgIcon = Asset<Texture> (name);
 			unit.targetObj = Obj ("center", root, 0, height, 0).transform;
 			unit.wheels = new[] { Obj ("wheel", root, -0.4f, 0.2f, 0).transform, Obj ("wheel", root, 0.4f, 0.2f, 0).transform };
-			unit.particlesBreak = new GameObject[0];
-			unit.textureMove = new GameObject[0];
+			unit.particlesBreak = new[] { Obj ("smoke", root, 0, height + 0.5f, 0) };
+			With<ParticleSystem> (unit.particlesBreak[0]);
+			unit.textureMove = new[] { Obj ("tracks", root) };
+			With<Renderer> (unit.textureMove[0]);
 			unit.cashT = Obj ("cash", root, 0, 1, 0, false);
 			Points (unit.cashT);
 			unit.partiOfobjAfterDeath = new[] { Debris (root, "debris", false), Debris (root, "debris", false) };
 			unit.deathObj = Obj ("wreck", root, 0, height, 0, false);
 			var wreck = With<rigidObjSC> (unit.deathObj);
 			wreck.dead = true;
-			wreck.partis = new[] { Debris (unit.deathObj, "wreckPart", true) };
+			var burst = Debris (unit.deathObj, "burstPart", true);
+			With<rigidCillisionSC> (burst);
+			wreck.partis = new[] { Debris (unit.deathObj, "wreckPart", true), burst };
 			unit.tournSpeed = 360;
 			return unit;
 		}

@@ -28,6 +28,8 @@ public class CombatTests
 		Assert.Same (inRange.OrderBy (u => u.avance).First (), Hurt ());
 		Assert.Equal (70, Hurt ().hp);
 		Assert.True (tower.imgAttack.gameObject.active);
+		game.Do ("wait 0.02");
+		Assert.Equal (3, Hurt ().particlesBreak[0].GetComponent<ParticleSystem> ().emissionRate);
 	}
 
 	[Fact]
@@ -74,8 +76,10 @@ public class CombatTests
 		var game = WithTower (0, Center);
 		Assert.True (game.Until (() => Hurt (), 15));
 		var dead = Hurt ();
+		var burst = dead.deathObj.GetComponent<rigidObjSC> ().partis[1];
 		Assert.True (game.Until (() => !dead, 5));
 		var screen = game.Do ("wait 0.1");
+		Assert.False (burst);
 		Assert.Contains ("Label 'Cash 205'", screen);
 		Assert.Contains ("Label '+5'", screen);
 		Assert.All (dead.partiOfobjAfterDeath, d => { Assert.Null (d.transform.parent); Assert.True (d.rigidbody.velocity.y != 0); });
