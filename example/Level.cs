@@ -301,7 +301,8 @@ namespace Example
 			return ghost;
 		}
 
-		// What every unit has: hp bar, cash text, flying debris and a wreck that throws its parts.
+		// What every unit has: hp bar, smoke, tracks, cash text, flying debris and a wreck that throws its
+		// parts (one vanishes as it bursts).
 		static unitSC Unit (GameObject prefabs, string name, GameObject hpBar, float hp, int gold, float speed, float height = 0.5f)
 		{
 			var root = Obj (name, prefabs);
