@@ -61,8 +61,7 @@ public class CombatTests
 	public void ArmourOfTheSameTypeTakesDamageInFull ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		game.Do ("wait 5.1");
+		game.Play (2, "wait 5.1");
 		var unit = Player.Find<unitSC> ("unit");
 		unit.dmgCalcul (30, "low");
 		Assert.Equal (70, unit.hp);

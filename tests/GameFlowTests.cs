@@ -11,8 +11,7 @@ public class GameFlowTests
 	public void PauseFreezesPlayUntilResumeAndOffersRestartAndMenu ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		game.Do ("wait 1");
+		game.Play (2, "wait 1");
 		var paused = game.Click ("pause");
 		foreach (var button in new[] { "'main menu'", "'restart'", "'resume'" }) Assert.Contains ("Button " + button, paused);
 		Assert.Contains ("wave 1/5 next in 4", game.Do ("wait 2"));
@@ -79,8 +78,7 @@ public class GameFlowTests
 	public void TutorialWaitsBehindItsHelpAndComesBackAtEachMoment ()
 	{
 		var game = Player.Start ();
-		game.Play (1);
-		var screen = game.Do ("wait 1");
+		var screen = game.Play (1, "wait 1");
 		Assert.Contains ("Stop the units", screen);
 		Assert.Contains ("wave 1/5 next in 5", screen);
 		Assert.Contains ("costs a life", game.Click ("[next]"));

@@ -11,16 +11,14 @@ public class LevelTests
 	public void LevelStartAppliesTheSavedOptions ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		game.Do ("wait 0.1");
+		game.Play (2, "wait 0.1");
 		Assert.Equal (RenderingPath.VertexLit, Camera.main.renderingPath);
 		Assert.Equal (0, QualitySettings.GetQualityLevel ());
 
 		game.Do ("load mainMenu", "send menu MenuButt");
 		var shadows = GUI.controls[1].rect;
 		game.Do ($"drag {shadows.x + 1} {shadows.y + 5} {shadows.x + shadows.width * 0.7f} {shadows.y + 5}");
-		game.Play (2);
-		var screen = game.Do ("wait 0.1", "objects");
+		var screen = game.Play (2, "wait 0.1", "objects");
 		Assert.Equal (RenderingPath.DeferredLighting, Camera.main.renderingPath);
 		Assert.Equal (2, QualitySettings.GetQualityLevel ());
 		Assert.Equal (0.5f, AudioListener.volume);
@@ -32,23 +30,20 @@ public class LevelTests
 	public void HudShowsCashLifeAndTheWaveCountdown ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		var screen = game.Do ("wait 1");
+		var screen = game.Play (2, "wait 1");
 		Assert.Contains ("Label 'Cash 300'", screen);
 		Assert.Contains ("Label 'Life 10'", screen);
 		Assert.Contains ("Label 'wave 1/5 next in 4'", screen);
 		Assert.Contains ("Button 'build'", screen);
 		Assert.Contains ("Label '150'", screen);
-		game.Play (2);
-		Assert.Contains ("Label 'wave 2/5'", game.Do ("wait 5.1"));
+		Assert.Contains ("Label 'wave 2/5'", game.Play (2, "wait 5.1"));
 	}
 
 	[Fact]
 	public void ADraggedTowerIsBuiltPaidAndRises ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		game.Do ("click 128 976", "wait 1");
+		game.Play (2, "click 128 976", "wait 1");
 		var button = GUI.controls.First (c => c.kind == "RepeatButton").rect;
 		Input.mousePosition = new Vector3 (button.x + 90, 1080 - button.y - 90, 0);
 		Input.mouseDown = true;
@@ -97,8 +92,7 @@ public class LevelTests
 	public void TouchPansTheCameraInsideTheMapBounds ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		game.Do ("touch 960 540 460 540");
+		game.Play (2, "touch 960 540 460 540");
 		Assert.Equal (10, Camera.main.transform.position.x, 1);
 		game.Do ("touch 960 540 460 540");
 		Assert.Equal (20 - 1920f / 1080 * 4, Camera.main.transform.position.x, 2);
@@ -118,8 +112,7 @@ public class LevelTests
 		game.Do ("send menu MenuPlay");
 		var slider = Player.Control ("1").rect;
 		game.Do ($"drag {slider.x + 1} {slider.y + 5} {slider.x + slider.width * 0.75f} {slider.y + 5}");
-		game.Play (2);
-		game.Do ("wait 7.1");
+		game.Play (2, "wait 7.1");
 		var units = Player.All<unitSC> ("unit");
 		Assert.Equal (3, units.Length);
 		Assert.All (units, u => Assert.Equal (140, u.hpmax, 0));
@@ -132,8 +125,7 @@ public class LevelTests
 	public void UnitsWalkThePathAndTakeALifeAtTheEnd ()
 	{
 		var game = Player.Start ();
-		game.Play (2);
-		game.Do ("wait 5.1");
+		game.Play (2, "wait 5.1");
 		var unit = Player.Find<unitSC> ("unit");
 		game.Do ("wait 4");
 		Assert.Equal (1, unit.npQ);

@@ -33,12 +33,13 @@ static class Player
 	}
 
 	// Starts level n as a player does: level select, `>` to it, play, then the loading screen and
-	// the level's first frame.
-	public static string Play (this Game game, int level)
+	// the level's first frame; then the given commands.
+	public static string Play (this Game game, int level, params string[] then)
 	{
 		game.Do ("load mainMenu", "send menu MenuPlay");
 		for (int i = 1; i < level; i++) game.Click (">");
-		return game.Do (Press ("play"), "wait 0.04");
+		game.Do (Press ("play"), "wait 0.04");
+		return game.Do (then);
 	}
 
 	// Where a world point is on screen, from the top-left.
