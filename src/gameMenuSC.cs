@@ -31,7 +31,8 @@ public GUISkin guiSKIN;
 	
 	if (pause)
 		{
-		// Time is set to 0 on every frame while paused and put back to 1 once the pause ends.
+		// Time is set to 0 on every frame while paused and put back to 1 once the pause ends, unless
+		// the level has ended.
 		Time.timeScale = 0;
 		MyMenu.width = Screen.width;
 		MyMenu.height = Screen.height;
@@ -54,7 +55,7 @@ public GUISkin guiSKIN;
 		if (GUI.Button(MyMenu, "resume")) pause = !pause;
 		}
 		
-		else if (Time.timeScale == 0) Time.timeScale = 1;
+		else if (Time.timeScale == 0 && !(GetComponent(typeof(endGameSC)) as endGameSC).endGame) Time.timeScale = 1;
 	}
 
 

@@ -162,9 +162,10 @@ public class towerSC : MonoBehaviour {
 			// have the same length.
 			for(int m =0;m<guns.Length;m++)
 			if(missilAutoGuid && reloading < reloadingT[lvl] *0.1f){		
+				int pick = Random.Range ( 0,(GetComponent(typeof (towerTarget)) as towerTarget).nOfTragets);
 				if(missilPool[m] !=null)
-				if((GetComponent(typeof (towerTarget)) as towerTarget).targets[Random.Range ( 0,(GetComponent(typeof (towerTarget)) as towerTarget).nOfTragets)] != null)
-					(missilPool[m].GetComponent(typeof(missilSC)) as missilSC).target = (GetComponent(typeof (towerTarget)) as towerTarget).targets[Random.Range ( 0,(GetComponent(typeof (towerTarget)) as towerTarget).nOfTragets)].transform;
+				if((GetComponent(typeof (towerTarget)) as towerTarget).targets[pick] != null)
+					(missilPool[m].GetComponent(typeof(missilSC)) as missilSC).target = (GetComponent(typeof (towerTarget)) as towerTarget).targets[pick].transform;
 			}
 		}
 	}
@@ -303,7 +304,7 @@ public class towerSC : MonoBehaviour {
 				(infoOBJ.GetComponent(typeof(infoSC)) as infoSC).dmgI = dmg[lvl];
 				(infoOBJ.GetComponent(typeof(infoSC)) as infoSC).attSPI = reloadingT[lvl];
 				(infoOBJ.GetComponent(typeof(infoSC)) as infoSC).attDI = AttDistance[lvl];
-				(infoOBJ.GetComponent(typeof(infoSC)) as infoSC).repairPrice = sellPrice / hpMAX * 0.7f *(hpMAX - hp);
+				(infoOBJ.GetComponent(typeof(infoSC)) as infoSC).repairPrice = sellPrice / hpMAX * 0.5f *(hpMAX - hp);
 					(infoOBJ.GetComponent(typeof(infoSC)) as infoSC).battleTower = battleTower;
 				//cibles
 				if(groundTarget && airTarget)

@@ -15,11 +15,11 @@ public class towerTarget : MonoBehaviour {
     #region sort by distance
 		public IEnumerator sortbydistance () {
 			units =  GameObject.FindGameObjectsWithTag("unit");
+			dist = new float[units.Length];
 			List<GameObject> tempArr = new List<GameObject>();
 	        for(int u = 0; u < units.Length; u++){
 				GameObject unit = units[u];
-	            // dist is indexed by unit, so it must be at least as long as the number of tagged
-	            // units. The same holds for targets.
+	            // dist is indexed by unit and sized to the tagged units on each search.
 	            dist[u] = Vector3.Distance(unit.transform.position, transform.position);
 	            // A unit counts only if it is in range and its typeMove matches a kind the tower
 	            // may hit.
@@ -37,10 +37,10 @@ public class towerTarget : MonoBehaviour {
 					}
 	            }
 				//limite
-                for(int a = 0; a <tempArr.Count; a++){
-					// Stale entries beyond nOfTragets stay in targets, so readers must limit
-					// themselves to nOfTragets.
-					nOfTragets = tempArr.Count;
+                for(int a = 0; a <tempArr.Count && a < targets.Length; a++){
+					// At most targets.Length units are kept. Stale entries beyond nOfTragets stay
+					// in targets, so readers must limit themselves to nOfTragets.
+					nOfTragets = a + 1;
 	                targets[a] = tempArr[a] ;
 	                // The first entry after sorting has the lowest avance.
 	                target = targets[0].transform ;

@@ -33,6 +33,25 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void TargetingCopesWithMoreUnitsThanItsListHolds ()
+	{
+		var game = WithTower (0, Center);
+		var scan = Player.Find<towerTarget> ("tower");
+		scan.dist = new float[1];
+		scan.targets = new GameObject[1];
+		var errors = new System.IO.StringWriter ();
+		var stderr = System.Console.Error;
+		System.Console.SetError (errors);
+		try {
+			// The first unit dies with two more behind it, and the tower looks again.
+			Assert.True (game.Until (() => Player.Find<gameSC> ("game").gold > 200, 20));
+			game.Do ("wait 0.1");
+		} finally { System.Console.SetError (stderr); }
+		Assert.Equal ("", errors.ToString ());
+		Assert.Equal (1, scan.nOfTragets);
+	}
+
+	[Fact]
 	public void MissilesHomeInAndHurtByTheArmourRule ()
 	{
 		var game = WithTower (1, Center);
