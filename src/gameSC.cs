@@ -104,11 +104,6 @@ void OnGUI() {
 			}
 		}
 		
-		// Opening eases in twice as fast as closing; openPanel approaches 1 or 0 but never reaches
-		// it exactly, hence the 0.1 and 0.9 thresholds.
-		if(buildPanel) openPanel = Mathf.Lerp(openPanel, 1, Time.deltaTime * 2);
-		if(!buildPanel) openPanel = Mathf.Lerp(openPanel, 0, Time.deltaTime);
-		
 		guiRect.x = guiRect.height * openPanel * (i + 1.61f);
 		guiRect.y = Screen.height * 0.9f;
 		guiSKIN.label.fontSize = (int)(Screen.width / Screen.height + (Screen.width + Screen.height) * 0.018f);
@@ -119,6 +114,11 @@ void OnGUI() {
 		guiSKIN.label.normal.textColor = priceColor;
 		GUI.Label(guiRect, "" + towerPrice[i]);
 	}
+	
+	// Opening eases in twice as fast as closing; openPanel approaches 1 or 0 but never reaches
+	// it exactly, hence the 0.1 and 0.9 thresholds.
+	if(buildPanel) openPanel = Mathf.Lerp(openPanel, 1, Time.deltaTime * 2);
+	if(!buildPanel) openPanel = Mathf.Lerp(openPanel, 0, Time.deltaTime);
 	
 	guiRect.x = Screen.width * 0.02f;
 	guiRect.y = Screen.height * 0.82f;
@@ -263,7 +263,7 @@ void Update() {
 		RaycastHit touchHit;
 		if(Physics.Raycast(touchRay, out touchHit, 100f) && touchHit.collider.tag != "interface"){
 			// Panning follows only the first touch, and never while placing a tower.
-			if(Input.GetTouch(0).phase == TouchPhase.Moved && !towerPrebuild){
+			if(i == 0 && Input.GetTouch(0).phase == TouchPhase.Moved && !towerPrebuild){
 				moveCam = true;
 				Vector2 touchDelta = Input.GetTouch(0).deltaPosition;
 				cam.transform.Translate(-touchDelta.x * 1f * Time.deltaTime, -touchDelta.y * 1f * Time.deltaTime, 0);

@@ -70,6 +70,7 @@ public class missilMobs : MonoBehaviour {
 	//target's position. We make sure to add slightly to our target y position because otherwise the missile would
 	//never go straight forward if the target was a plane or the ground. So it head slightly upwards to it's target at
 	//all times.
+		life = Mathf.MoveTowards (life, 0, Time.deltaTime);
 		if (life==0){
 		life = lifeM;
 		death ();  

@@ -25,7 +25,6 @@ void OnGUI()
 {	
 	Vector3 ScreenPos = Camera.main.camera.WorldToScreenPoint(PointPosition);
 
-	GetHitEffect += Time.deltaTime*20;
 	// Alpha stays above 1 until GetHitEffect passes 50 (2.5 s at 20 per second), then reaches 0
 	// about 0.35 s later.
 	GUI.color = new Color(colorT.r,colorT.g,colorT.b,1-(GetHitEffect-50)/7);
@@ -39,6 +38,7 @@ void Update ()
 
 // Screen-space offset of 50 pixels per second.
 targY -= Time.deltaTime*50;
+GetHitEffect += Time.deltaTime*20;
 if(destroy)
 Destroy(gameObject,3);
 
