@@ -203,7 +203,6 @@ namespace Example
 			var target = With<towerTarget> (root);
 			target.towerScript = tower;
 			target.targets = new GameObject[50];
-			target.dist = new float[50];
 			return turret.transform;
 		}
 
