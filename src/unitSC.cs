@@ -126,11 +126,10 @@ public class unitSC : MonoBehaviour
     public virtual void Start()
     {
         hp = hpmax;
-        game = (GameObject) GameObject.FindGameObjectWithTag("game");
+        game = GameObject.FindGameObjectWithTag("game");
         // The health bar is a separate scene object placed 1 unit above targetObj, so it must be
         // moved every frame and destroyed together with the unit.
-        Object component = Object.Instantiate(hpBar, new Vector3(transform.position.x, targetObj.position.y + 1, transform.position.z), hpBar.transform.rotation);
-        hpBar = (GameObject) ((component as GameObject));
+        hpBar = (GameObject) Object.Instantiate(hpBar, new Vector3(transform.position.x, targetObj.position.y + 1, transform.position.z), hpBar.transform.rotation);
         speed = speedmax;
         // Awake has already cached the agent, so the first waypoint can be set here; np[npQ] must
         // exist.
@@ -147,7 +146,7 @@ public class unitSC : MonoBehaviour
     public virtual void Awake()
     {
         myTransform = transform;
-        agent = (NavMeshAgent) GetComponent<NavMeshAgent>();
+        agent = GetComponent<NavMeshAgent>();
     }
 
     public virtual void Update()
@@ -179,34 +178,28 @@ public class unitSC : MonoBehaviour
             if (gun) {
                 // Only the z angle of the gun and the y angle of the tower follow rotatTo, each
                 // turning at most tournSpeed degrees per second.
-                float num = Mathf.MoveTowardsAngle(((float) gun.eulerAngles.z), ((float) rotatTo.eulerAngles.z), (tournSpeed * Time.deltaTime));
-                Vector3 euler = gun.eulerAngles;
-                float num2;
-                Vector3 collider2 = euler;
-                collider2.z = num2 = num;
-                Vector3 baseType2;
-                gun.eulerAngles = baseType2 = collider2;
+                float angle = Mathf.MoveTowardsAngle(gun.eulerAngles.z, rotatTo.eulerAngles.z, tournSpeed * Time.deltaTime);
+                Vector3 gunEuler = gun.eulerAngles;
+                gunEuler.z = angle;
+                gun.eulerAngles = gunEuler;
             }
 
             if (tower) {
-                float num3 = Mathf.MoveTowardsAngle(((float) tower.eulerAngles.y), ((float) rotatTo.eulerAngles.y), (tournSpeed * Time.deltaTime));
-                Vector3 euler3 = tower.eulerAngles;
-                float num4;
-                Vector3 euler4 = euler3;
-                euler4.y = num4 = num3;
-                Vector3 vector4;
-                tower.eulerAngles = vector4 = euler4;
+                float angle = Mathf.MoveTowardsAngle(tower.eulerAngles.y, rotatTo.eulerAngles.y, tournSpeed * Time.deltaTime);
+                Vector3 towerEuler = tower.eulerAngles;
+                towerEuler.y = angle;
+                tower.eulerAngles = towerEuler;
             }
 
-            Vector3 baseType = rotatTo.TransformDirection(Vector3.forward);
+            Vector3 forward = rotatTo.TransformDirection(Vector3.forward);
             // The two checks together require the tower to be within 0.1 degrees of the aim
             // direction before any shot is tried.
-            if (Mathf.DeltaAngle(((float) tower.eulerAngles.y), ((float) rotatTo.eulerAngles.y)) < 0.1f) {
-                if (Mathf.DeltaAngle(((float) tower.eulerAngles.y), ((float) rotatTo.eulerAngles.y)) > -0.1f) {
+            if (Mathf.DeltaAngle(tower.eulerAngles.y, rotatTo.eulerAngles.y) < 0.1f) {
+                if (Mathf.DeltaAngle(tower.eulerAngles.y, rotatTo.eulerAngles.y) > -0.1f) {
                     if (recharge == 0 && target) {
                         // The ray starts at the tower and tilts up by 0.1; a shot is only taken if
                         // the first collider hit within attackDistance is tagged "tower".
-                        Physics.Raycast(tower.position, new Vector3(baseType.x, baseType.y + 0.1f, baseType.z), out hit, attackDistance);
+                        Physics.Raycast(tower.position, new Vector3(forward.x, forward.y + 0.1f, forward.z), out hit, attackDistance);
                         if (hit.collider && hit.collider.tag == "tower") {
                             if (!laser) {
                                 // A missile unit reuses one pre-spawned missile object,
@@ -220,10 +213,10 @@ public class unitSC : MonoBehaviour
                                     missil.active = true;
                                 }
                                 else {
-                                    ((towerSC) ((towerSC) hit.collider.GetComponent(typeof(towerSC))).GetComponent(typeof(towerSC))).hp = ((towerSC) ((towerSC) hit.collider.GetComponent(typeof(towerSC))).GetComponent(typeof(towerSC))).hp - attackDmg;
+                                    ((towerSC) hit.collider.GetComponent(typeof(towerSC))).hp = ((towerSC) hit.collider.GetComponent(typeof(towerSC))).hp - attackDmg;
                                     if (missilParticle) {
-                                        Transform original = (Transform) Object.Instantiate(missilParticle, hit.point, transform.rotation);
-                                        Object.Destroy(((original as Transform)).gameObject, 3f);
+                                        Transform particle = (Transform) Object.Instantiate(missilParticle, hit.point, transform.rotation);
+                                        Object.Destroy(particle.gameObject, 3f);
                                     }
                                 }
 
@@ -231,15 +224,15 @@ public class unitSC : MonoBehaviour
                                 // deltaTime in Update, so firing waits until recharge is exactly
                                 // 0.
                                 recharge = attackSpeed;
-                                ((mobTarget) ((mobTarget) GetComponent(typeof(mobTarget)))).target = null;
+                                ((mobTarget) GetComponent(typeof(mobTarget))).target = null;
                                 audio.Play();
                                 if (gunParticle) {
-                                    ((ParticleSystem) ((ParticleSystem) gunParticle.GetComponent(typeof(ParticleSystem)))).Play();
+                                    ((ParticleSystem) gunParticle.GetComponent(typeof(ParticleSystem))).Play();
                                 }
                             }
                             else {
                                 laserObj.active = true;
-                                ((ParticleSystem) ((ParticleSystem) gunParticle.GetComponent(typeof(ParticleSystem)))).Play();
+                                ((ParticleSystem) gunParticle.GetComponent(typeof(ParticleSystem))).Play();
                                 audio.Play();
                                 recharge = attackSpeed;
                             }
@@ -254,23 +247,17 @@ public class unitSC : MonoBehaviour
                 if (rotatTo) {
                     rotatTo.LookAt(np[npQ].position);
                     if (gun) {
-                        float num5 = Mathf.MoveTowardsAngle(((float) gun.eulerAngles.z), ((float) rotatTo.eulerAngles.z), (tournSpeed * Time.deltaTime));
-                        Vector3 euler5 = gun.eulerAngles;
-                        float num6;
-                        Vector3 euler6 = euler5;
-                        euler6.z = num6 = num5;
-                        Vector3 vector10;
-                        gun.eulerAngles = vector10 = euler6;
+                        float angle = Mathf.MoveTowardsAngle(gun.eulerAngles.z, rotatTo.eulerAngles.z, tournSpeed * Time.deltaTime);
+                        Vector3 gunEuler = gun.eulerAngles;
+                        gunEuler.z = angle;
+                        gun.eulerAngles = gunEuler;
                     }
 
                     if (tower) {
-                        float num7 = Mathf.MoveTowardsAngle(((float) tower.eulerAngles.y), ((float) rotatTo.eulerAngles.y), (tournSpeed * Time.deltaTime));
-                        Vector3 euler7 = tower.eulerAngles;
-                        float num8;
-                        Vector3 euler8 = euler7;
-                        euler8.y = num8 = num7;
-                        Vector3 vector12;
-                        tower.eulerAngles = vector12 = euler8;
+                        float angle = Mathf.MoveTowardsAngle(tower.eulerAngles.y, rotatTo.eulerAngles.y, tournSpeed * Time.deltaTime);
+                        Vector3 towerEuler = tower.eulerAngles;
+                        towerEuler.y = angle;
+                        tower.eulerAngles = towerEuler;
                     }
                 }
             }
@@ -279,15 +266,15 @@ public class unitSC : MonoBehaviour
         // On death the gold goes to the game object, cashT shows the same amount, and the debris,
         // death object and animation are detached first so they outlive this unit's Destroy.
         if (hp <= 0) {
-            ((gameSC) ((gameSC) game.GetComponent(typeof(gameSC)))).gold = ((gameSC) ((gameSC) game.GetComponent(typeof(gameSC)))).gold + gold;
-            ((pointSC) ((pointSC) cashT.GetComponent(typeof(pointSC)))).Point = gold;
+            ((gameSC) game.GetComponent(typeof(gameSC))).gold = ((gameSC) game.GetComponent(typeof(gameSC))).gold + gold;
+            ((pointSC) cashT.GetComponent(typeof(pointSC))).Point = gold;
             cashT.active = true;
             cashT.transform.parent = null;
             for (int i = 0; i < partiOfobjAfterDeath.Length; i++) {
                 partiOfobjAfterDeath[i].active = true;
                 partiOfobjAfterDeath[i].transform.parent = null;
-                ((Rigidbody) ((Rigidbody) partiOfobjAfterDeath[i].GetComponent(typeof(Rigidbody))).GetComponent(typeof(Rigidbody))).angularVelocity = new Vector3((float) Random.Range(-100, 100), (float) Random.Range(-100, 100), (float) Random.Range(-100, 100));
-                ((Rigidbody) ((Rigidbody) partiOfobjAfterDeath[i].GetComponent(typeof(Rigidbody))).GetComponent(typeof(Rigidbody))).AddForce((float) Random.Range(-150, 150), (float) Random.Range(300, 600), (float) Random.Range(-150, 150));
+                ((Rigidbody) partiOfobjAfterDeath[i].GetComponent(typeof(Rigidbody))).angularVelocity = new Vector3(Random.Range(-100, 100), Random.Range(-100, 100), Random.Range(-100, 100));
+                ((Rigidbody) partiOfobjAfterDeath[i].GetComponent(typeof(Rigidbody))).AddForce(Random.Range(-150, 150), Random.Range(300, 600), Random.Range(-150, 150));
             }
 
             if (deathObj) {
@@ -324,16 +311,16 @@ public class unitSC : MonoBehaviour
             
             for (int i = 0; i < particlesBreak.Length; i++) {
                 if (hp < hpmax) {
-                    ((ParticleSystem) ((ParticleSystem) particlesBreak[i].GetComponent(typeof(ParticleSystem)))).enableEmission = true;
-                    ((ParticleSystem) ((ParticleSystem) particlesBreak[i].GetComponent(typeof(ParticleSystem)))).emissionRate = (float) Mathf.RoundToInt((1 - hp / hpmax) * 10);
+                    ((ParticleSystem) particlesBreak[i].GetComponent(typeof(ParticleSystem))).enableEmission = true;
+                    ((ParticleSystem) particlesBreak[i].GetComponent(typeof(ParticleSystem))).emissionRate = Mathf.RoundToInt((1 - hp / hpmax) * 10);
                 }
                 else {
-                    ((ParticleSystem) ((ParticleSystem) particlesBreak[i].GetComponent(typeof(ParticleSystem)))).enableEmission = false;
+                    ((ParticleSystem) particlesBreak[i].GetComponent(typeof(ParticleSystem))).enableEmission = false;
                 }
             }
 
             for (int i = 0; i < textureMove.Length; i++) {
-                ((Renderer) ((Renderer) textureMove[i].GetComponent(typeof(Renderer)))).material.mainTextureOffset = new Vector2(0f, Time.time + (agent.velocity.magnitude * 150 * Time.deltaTime));
+                ((Renderer) textureMove[i].GetComponent(typeof(Renderer))).material.mainTextureOffset = new Vector2(0f, Time.time + (agent.velocity.magnitude * 150 * Time.deltaTime));
             }
         }
 
@@ -343,15 +330,12 @@ public class unitSC : MonoBehaviour
             hpBar.active = true;
             // The bar width scales to 0.8 at full hp; at half hp it is 0.4, and its tint moves
             // from green to red.
-            float num9 = (hp / hpmax) * 0.8f;
-            Vector3 localScale = hpBar.transform.localScale;
-            float num10;
-            Vector3 scale2 = localScale;
-            scale2.x = num10 = num9;
-            Vector3 local2;
-            hpBar.transform.localScale = local2 = scale2;
-            ((Renderer) ((Renderer) hpBar.GetComponent(typeof(Renderer)))).material.mainTextureScale = new Vector2(hp / hpmax, 1f);
-            ((Renderer) ((Renderer) hpBar.GetComponent(typeof(Renderer)))).material.SetColor("_TintColor", new Color(1 - hp / hpmax, hp / hpmax, 0.1f, 1f));
+            float barWidth = (hp / hpmax) * 0.8f;
+            Vector3 barScale = hpBar.transform.localScale;
+            barScale.x = barWidth;
+            hpBar.transform.localScale = barScale;
+            ((Renderer) hpBar.GetComponent(typeof(Renderer))).material.mainTextureScale = new Vector2(hp / hpmax, 1f);
+            ((Renderer) hpBar.GetComponent(typeof(Renderer))).material.SetColor("_TintColor", new Color(1 - hp / hpmax, hp / hpmax, 0.1f, 1f));
         }
         else {
             hpBar.active = false;
@@ -367,7 +351,7 @@ public class unitSC : MonoBehaviour
                 }
                 else {
                     Object.Destroy(gameObject);
-                    ((gameSC) ((gameSC) game.GetComponent(typeof(gameSC)))).life = ((gameSC) ((gameSC) game.GetComponent(typeof(gameSC)))).life - 1;
+                    ((gameSC) game.GetComponent(typeof(gameSC))).life = ((gameSC) game.GetComponent(typeof(gameSC))).life - 1;
                     Object.Destroy(hpBar);
                     if (missil) {
                         Object.Destroy(missil.gameObject, 3f);
