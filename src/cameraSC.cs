@@ -15,16 +15,15 @@ public class cameraSC : MonoBehaviour
 	public virtual void Update ()
 	{
 		if (Input.GetMouseButtonDown (0)) {
-			RaycastHit hit;
-			hit = new RaycastHit ();
+			RaycastHit hit = new RaycastHit ();
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit)) {
 				// Clicking a unit selects it; clicking ground then sends the selected unit to the
 				// clicked point.
-				if (((bool)hit.collider) && ((Component)hit.collider).tag == "unit") {
-					unitSelected = ((Component)hit.collider).gameObject;
+				if (hit.collider && hit.collider.tag == "unit") {
+					unitSelected = hit.collider.gameObject;
 				}
-				if (((bool)hit.collider) && ((Component)hit.collider).tag == "buildGround" && ((bool)unitSelected)) {
+				if (hit.collider && hit.collider.tag == "buildGround" && unitSelected) {
 					((mobSC)unitSelected.GetComponent (typeof(mobSC))).target = hit.point;
 				}
 			}

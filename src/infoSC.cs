@@ -97,7 +97,7 @@ public class infoSC : MonoBehaviour
 		}
 		// The bar is left as it is when hp or hpMAX is zero or below, which also prevents dividing
 		// by zero.
-		if (!(hp <= 0) && !(hpMAX <= 0)) {
+		if (hp > 0 && hpMAX > 0) {
 			Vector3 barScale = hpBAR.transform.localScale;
 			// The bar is 2.7 units at full health. At half health the scale is 1.35 and the centre
 			// sits at 0.675 - 1.35 = -0.675, so the bottom edge stays fixed at -1.35.

@@ -16,9 +16,9 @@ public class laserMob : MonoBehaviour
 	{
 		// One hit takes the unit's attackDmg off the tower's hp, then deactivates this object so
 		// it cannot hit again.
-		if (((Component)other.collider).tag == "tower") {
-			((towerSC)((Component)other).GetComponent (typeof(towerSC))).hp = ((towerSC)((Component)other).GetComponent (typeof(towerSC))).hp - this.mobSC.attackDmg;
-			((Component)this).gameObject.active = false;
+		if (other.collider.tag == "tower") {
+			((towerSC)other.GetComponent (typeof(towerSC))).hp = ((towerSC)other.GetComponent (typeof(towerSC))).hp - this.mobSC.attackDmg;
+			this.gameObject.active = false;
 		}
 	}
 

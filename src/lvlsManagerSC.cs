@@ -35,8 +35,7 @@ public class lvlsManagerSC : MonoBehaviour
 	{
 		if (enable) {
 			GUI.skin = guiSKINworld;
-			Rect r;
-			r = new Rect ();
+			Rect r = new Rect ();
 			// Screen.width / Screen.height is integer division: 1920x1080 gives 1, not 1.78, so
 			// the ratio part only changes in whole steps.
 			r.width = Screen.width / Screen.height * (Screen.width + Screen.height) * 0.06f;
@@ -101,7 +100,7 @@ public class lvlsManagerSC : MonoBehaviour
 			r.x = Screen.width * 0.6f - r.width / 2;
 			r.y = Screen.height * 0.23f;
 			guiSKIN.box.fontSize = (int)(Screen.width / Screen.height + (Screen.width + Screen.height) * 0.012f);
-			GUI.Box (r, "lvl " + (lvlSelect + 1) + string.Empty);
+			GUI.Box (r, "lvl " + (lvlSelect + 1));
 			r.width = Screen.width / Screen.height + (Screen.width + Screen.height) * 0.17f;
 			r.height = Screen.width / Screen.height + (Screen.width + Screen.height) * 0.015f;
 			r.x = Screen.width * 0.6f - r.width / 2;

@@ -27,13 +27,13 @@ public class missilSC : MonoBehaviour
 
 	public virtual void OnTriggerEnter (Collider other)
 	{
-		if (((Component)other.collider).tag == "unit") {
-			((unitSC)((Component)other).GetComponent (typeof(unitSC))).dmgCalcul (dmg, dmgType);
+		if (other.collider.tag == "unit") {
+			((unitSC)other.GetComponent (typeof(unitSC))).dmgCalcul (dmg, dmgType);
 			// Hitting a unit or the ground disables the missile instead of destroying it, so it
 			// can be reused.
 			death ();
 		}
-		if (((Component)other.collider).tag == "buildGround") {
+		if (other.collider.tag == "buildGround") {
 			death ();
 		}
 	}
@@ -43,11 +43,11 @@ public class missilSC : MonoBehaviour
 		// Timers are reset here so a reused missile starts its flight fresh.
 		life = lifeM;
 		activeTime = activeTimeStart;
-		if ((((bool)particles))) {
+		if (particles) {
 			GameObject part = (GameObject)Object.Instantiate (particles, this.transform.position, this.transform.rotation);
 			Object.Destroy (part.gameObject, 3);
 		}
-		((Component)this).gameObject.active = false;
+		this.gameObject.active = false;
 	}
 
 	public virtual void Awake ()
@@ -61,8 +61,8 @@ public class missilSC : MonoBehaviour
 		// flies straight.
 		if (activeTimeStart != 0) {
 			activeTime = Mathf.MoveTowards (activeTime, 0, Time.deltaTime);
-			if (((bool)target) && activeTime == 0) {
-				rotatAngl.LookAt (((unitSC)((Component)target).GetComponent (typeof(unitSC))).targetObj);
+			if (target && activeTime == 0) {
+				rotatAngl.LookAt (((unitSC)target.GetComponent (typeof(unitSC))).targetObj);
 				Vector3 angles = myTransform.eulerAngles;
 				// Each axis turns by at most tournSpeed degrees per second toward the aim pivot,
 				// which limits how sharply it can curve.
@@ -75,7 +75,7 @@ public class missilSC : MonoBehaviour
 				angles.z = Mathf.MoveTowardsAngle (myTransform.eulerAngles.z, rotatAngl.eulerAngles.z, tournSpeed * Time.deltaTime);
 				myTransform.eulerAngles = angles;
 			}
-			if (!(activeTime <= activeTimeStart * 0.8f)) {
+			if (activeTime > activeTimeStart * 0.8f) {
 				Vector3 ownAngles = this.transform.eulerAngles;
 				// Pitch is set to -95 to -86 degrees, which points nearly straight up;
 				// Random.Range with ints excludes the upper bound.
@@ -104,7 +104,7 @@ public class missilSC : MonoBehaviour
 			life = lifeM;
 			activeTime = activeTimeStart;
 			death ();
-			((Component)this).gameObject.active = false;
+			this.gameObject.active = false;
 		}
 		// Moves along its own forward axis at speed units per second.
 		Vector3 forwardV3 = myTransform.TransformDirection (Vector3.forward);

@@ -19,7 +19,7 @@ public class mobSC : MonoBehaviour
 		// The unit starts with its own position as the target, so it stays put until it is given
 		// an order.
 		target = this.transform.position;
-		agent = ((Component)this).GetComponent<UnityEngine.NavMeshAgent> ();
+		agent = this.GetComponent<UnityEngine.NavMeshAgent> ();
 	}
 
 	public virtual void Update ()

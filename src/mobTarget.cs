@@ -24,13 +24,13 @@ public class mobTarget : MonoBehaviour
 			dist[i] = Vector3.Distance (units[i].transform.position, this.transform.position);
 			// With ralentisment set, only towers whose own ralentisment value is lower than this
 			// unit's are kept.
-			if (!(dist[i] >= distance)) {
+			if (dist[i] < distance) {
 				if (ralentisment == 0) {
 					inRange.Add (units[i]);
 					inRange.Sort (Sorter);
 				}
 				else {
-					if (!(((unitSC)units[i].GetComponent (typeof(unitSC))).ralentisment >= ralentisment)) {
+					if (((unitSC)units[i].GetComponent (typeof(unitSC))).ralentisment < ralentisment) {
 						inRange.Add (units[i]);
 						inRange.Sort (Sorter);
 					}
@@ -56,18 +56,18 @@ public class mobTarget : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		((unitSC)((Component)this).GetComponent (typeof(unitSC))).target = target;
+		((unitSC)this.GetComponent (typeof(unitSC))).target = target;
 		// FindGameObjectsWithTag returns an empty array rather than null, so this check always
 		// passes.
 		if (GameObject.FindGameObjectsWithTag ("tower") != null) {
-			if (!((bool)target)) {
+			if (!target) {
 				// Runs every frame while there is no target, so several searches can overlap.
-				StartCoroutine_Auto (sortbydistance ());
+				StartCoroutine (sortbydistance ());
 			}
 			else {
 				// The target is dropped once it is farther away than distance, which triggers a
 				// new search.
-				if (!(Vector3.Distance (target.position, this.transform.position) < distance)) {
+				if (Vector3.Distance (target.position, this.transform.position) >= distance) {
 					target = null;
 				}
 			}

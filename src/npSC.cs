@@ -13,7 +13,7 @@ public class npSC : MonoBehaviour
 	{
 		// The distance to the next point is worked out once at start, so moving either point later
 		// leaves it out of date.
-		if ((((bool)nextNP))) {
+		if (nextNP) {
 			distance = Vector3.Distance (this.transform.position, nextNP.position);
 		}
 	}

@@ -121,8 +121,7 @@ if(Time.timeScale != 0)
 			objSpawn.gameObject.GetComponent<unitSC>().speedmax = objSpawn.gameObject.GetComponent<unitSC>().speedmax * speed[Wawe];	
 			objSpawn.gameObject.GetComponent<unitSC>().gold =  (int)(objSpawn.gameObject.GetComponent<unitSC>().gold * gold[Wawe]);	
 			objSpawn.gameObject.GetComponent<unitSC>().avance = totalDistance;
-				int n = 0;
-				for(n = 0; n < np.Length; n++)
+				for(int n = 0; n < np.Length; n++)
 				{
 				// Each unit's np array must be at least as long as this spawner's.
 				objSpawn.gameObject.GetComponent<unitSC>().np[n] = np[n];
