@@ -38,10 +38,10 @@ public GameObject animObj2;
 	if (towerRotatObj){
 	// This raises only the height, at 0.7 units per second, toward rotatePlace; x and z stay as
 	// they are.
-	var bu = Mathf.MoveTowards(towerRotatObj.position.y, rotatePlace.position.y, (0.7f) * Time.deltaTime);
-	var targetRotation = towerRotatObj.position;
-	targetRotation.y = bu;
-	towerRotatObj.position = targetRotation;
+	var riseY = Mathf.MoveTowards(towerRotatObj.position.y, rotatePlace.position.y, 0.7f * Time.deltaTime);
+	var risePos = towerRotatObj.position;
+	risePos.y = riseY;
+	towerRotatObj.position = risePos;
 	}
 	}
 	
@@ -56,7 +56,7 @@ public GameObject animObj2;
 	// Setting normalizedTime to 1 with speed -1 plays the animation backwards from its end.
 	animObj2.GetComponent<Animation>()["building"].normalizedTime = 1;
 	animObj2.GetComponent<Animation>().CrossFade("building");
-	animObj2.GetComponent<Animation>().animation["building"].speed = -1;
+	animObj2.GetComponent<Animation>()["building"].speed = -1;
 	}
 	animation["building"].speed = -1;
 	if (otherAnimBuild) otherAnimBuild.GetComponent<Animation>()["building2"].normalizedTime = 1;
@@ -67,10 +67,10 @@ public GameObject animObj2;
 	if (animation["building"].normalizedTime == 0){ 
 	building = Mathf.MoveTowards(building, 0, 1*Time.deltaTime);
 	if (towerRotatObj){
-	var bu1 = Mathf.MoveTowards(towerRotatObj.position.y, startPos.y, 1*Time.deltaTime);
-	var targetRotation1 = towerRotatObj.position;
-	targetRotation1.y = bu1;
-	towerRotatObj.position = targetRotation1;
+	var sinkY = Mathf.MoveTowards(towerRotatObj.position.y, startPos.y, 1*Time.deltaTime);
+	var sinkPos = towerRotatObj.position;
+	sinkPos.y = sinkY;
+	towerRotatObj.position = sinkPos;
 	}
 	}
 	

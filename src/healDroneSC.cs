@@ -73,7 +73,7 @@ void Update() {
 			transform.position = Vector3.Lerp(transform.position, target.position,speed * Time.deltaTime);
 			// stop healing
 			healParticle.Stop();
-			anim.animation.CrossFade("close");
+			anim.CrossFade("close");
 			healLine.active = false;
 				
 			// if the distance from target is less than "healDistance" then start healing //
@@ -103,7 +103,7 @@ void Update() {
 			target.GetComponent<towerSC>().hp = target.GetComponent<towerSC>().hp + heal;
 			healCD = 0;
 			healMana -= 2;
-			anim.animation.CrossFade("open");
+			anim.CrossFade("open");
 			healParticle.Play();
 			healLine.active = true;
 			}
@@ -119,7 +119,7 @@ void Update() {
 
 		transform.position = Vector3.Lerp(transform.position, @base.position,speed * Time.deltaTime);
 		if(Vector3.Distance(transform.position, @base.position) > 0.5f) rotTarget.LookAt(@base);
-		anim.animation.CrossFade("close");
+		anim.CrossFade("close");
 		healParticle.Stop();
 		healLine.active = false;
 	}

@@ -23,7 +23,7 @@ void Start()
 /// </summary>
 void OnGUI()
 {	
-	Vector3 ScreenPos = Camera.main.camera.WorldToScreenPoint(PointPosition);
+	Vector3 ScreenPos = Camera.main.WorldToScreenPoint(PointPosition);
 
 	// Alpha stays above 1 until GetHitEffect passes 50 (2.5 s at 20 per second), then reaches 0
 	// about 0.35 s later.

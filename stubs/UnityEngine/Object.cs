@@ -159,7 +159,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody => GetComponent<Rigidbody> ();
 		public Renderer renderer => GetComponent<Renderer> ();
 		public Collider collider => GetComponent<Collider> ();
-		public Camera camera => GetComponent<Camera> ();
 		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
 	}
@@ -174,7 +173,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool awoken, started;
 
 		public void StartCoroutine (IEnumerator routine) => Engine.Step (new Engine.Coroutine { owner = this, routine = routine });
-		public void StartCoroutine_Auto (IEnumerator routine) => StartCoroutine (routine);
 	}
 
 	public sealed class Transform : Component
