@@ -1,4 +1,4 @@
-// Jobs 11-16: towers fight, units die, tower info, upgrade/sell/repair, units fight back, heal tower.
+// Towers fight, units die, tower info, upgrade/sell/repair, units fight back, heal tower.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 17-21: pause, end of a level, tutorial, unit orders, scenery.
+// Pause, end of a level, tutorial, unit orders, scenery.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 5-10: level start, HUD, building, camera pan, waves, units walking.
+// Level start, HUD, building, camera pan, waves, units walking.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1-4: main menu, options, level select, loading screen.
+// Main menu, options, level select, loading screen.
 using UnityEngine;
 using Xunit;
 
