@@ -29,7 +29,6 @@ namespace UnityEngine
 		// A new start: everything is dropped, preferences are read again and the first scene loads.
 		public static void Start ()
 		{
-			Clear ();
 			Time.time = 0;
 			Time.timeScale = 1;
 			Random.source = new System.Random (1);
